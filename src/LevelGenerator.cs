@@ -521,7 +521,7 @@ public class LevelGenerator : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         // After a pass it eases the piece in, otherwise it keeps testing placement.
-        if (GameManager.Instance.gameState == GameManager.GameState.game)
+        if (GameManager.Instance.gameState == GameManager.GameState.Play)
         {
             if (Pass)
             {

@@ -40,9 +40,9 @@ public class LANRIDORFlurry : MonoBehaviour {
         IAnalytics analytics = MonoSingleton<Flurry>.Instance;
 		
 		analytics.SetLogLevel(LogLevel.All);
-        // FREE pairs the free iOS key with the Google Play key. Any other type pairs the full iOS
+        // GooglePlay_iOsFree pairs the free iOS key with the Google Play key. Any other type pairs the full iOS
         // key with the Amazon key.
-        if (appType == AppType.FREE) {	
+        if (appType == AppType.GooglePlay_iOsFree) {	
             analytics.StartSession(_iosFreeApiKey, _androidGooglePlayApiKey);
         }
 		else {
