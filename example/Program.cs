@@ -42,7 +42,11 @@ public static class Program
 		GameObject g;
 		switch (a [0]) {
 		case "send":
-			if ((g = Object (a [1])) != null)
+			if ((g = Object (a [1])) == null)
+				break;
+			if (a [2] == "SetActive")
+				g.SetActive (a [3] != "0");
+			else
 				g.SendMessage (a [2], a.Length < 4 ? null : Arg (a [3]));
 			break;
 		case "axis":

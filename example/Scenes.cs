@@ -67,13 +67,13 @@ public static partial class Scenes
 		return m;
 	}
 
-	/// A visible solid: mesh, renderer with a material, and a box collider of the mesh's size.
-	static GameObject Solid (string name, Transform parent, Vector3 position, Vector3 size, Material material)
+	/// A visible solid: the mesh, a renderer with the material, and a box collider that fits the mesh.
+	static GameObject Solid (string name, Transform parent, Vector3 position, Mesh mesh, Material material)
 	{
 		GameObject g = Go (name, parent, position.x, position.y, position.z);
-		g.AddComponent<MeshFilter> ().mesh = Cube (size.x, size.y, size.z);
+		g.AddComponent<MeshFilter> ().mesh = mesh;
 		g.AddComponent<MeshRenderer> ().sharedMaterial = material;
-		Box (g, size.x, size.y, size.z, false);
+		g.AddComponent<BoxCollider> ();
 		return g;
 	}
 

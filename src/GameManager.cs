@@ -167,7 +167,7 @@ public class GameManager : MonoBehaviour {
     public void ButtonWinNext()
     {
         Time.timeScale = 1.0f;
-        if (CurrentLevel < 4)
+        if (CurrentBridge < 4)
         {
             // ChosenLevel is read back as CurrentBridge by LoadPlayerData when the game scene
             // loads.

@@ -109,9 +109,16 @@ namespace UnityEngine
 
 		public T AddComponent<T> () where T : Component { return (T)AddComponent (typeof(T)); }
 
+		/// A box collider added here fits the object's mesh, as in the engine.
 		public Component AddComponent (Type type)
 		{
 			Component c = (Component)Activator.CreateInstance (type);
+			BoxCollider box = c as BoxCollider;
+			MeshFilter mf = box == null ? null : GetComponent<MeshFilter> ();
+			if (mf != null && mf.mesh != null) {
+				box.size = mf.mesh.bounds.size;
+				box.center = mf.mesh.bounds.center;
+			}
 			Attach (c);
 			return c;
 		}
