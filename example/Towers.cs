@@ -105,7 +105,7 @@ public static partial class Scenes
 		Go ("GBNHZinit").AddComponent<GBNHZinit> ();
 		Go ("GBNHZshow").AddComponent<GBNHZshow> ();
 		Analytics (AppType.GooglePlay_iOsFree);
-		GameObject cam = Go ("Main Camera", null, 0, 15, -30);
+		GameObject cam = Go ("MainCamera", null, 0, 15, -30);
 		cam.tag = "MainCamera";
 		cam.AddComponent<Camera> ();
 		Go ("Scaffold", null, 0, 0, 12).AddComponent<SetPos> ();

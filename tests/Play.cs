@@ -27,5 +27,10 @@ public abstract class Play : IDisposable
 
 	protected static bool Logged (string line) { return Host.lines.Contains (line); }
 
+	protected static void Near (Vector3 expected, Vector3 actual, float tolerance = 0.001f)
+	{
+		Assert.True ((expected - actual).magnitude <= tolerance, "expected " + expected + ", got " + actual);
+	}
+
 	public void Dispose () { Assert.Empty (Host.errors); }
 }
