@@ -25,7 +25,7 @@ public class Bucket : MonoBehaviour {
 	public void OnTriggerStay(Collider coll)
 	{
 		if (coll.tag =="DiggingPlace")
-			GetComponentInParent<Main>().Dig(gameObject);
+			GetComponentInParent<Main>().Dig(coll.gameObject);
 	}
 	
 	public void OnTriggerExit(Collider coll) {

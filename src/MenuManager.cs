@@ -229,7 +229,7 @@ public class MenuManager : MonoBehaviour {
 		{
 			PlayerPrefs.SetInt("LevelCurrent" + i, playerInfo.LevelsCurrent[i]);
 			PlayerPrefs.SetInt("LevelEnded" + i, playerInfo.LevelsEnded[i]);
-			PlayerPrefs.SetInt("LevelsCount" + i, playerInfo.LevelsCount[i]);
+			PlayerPrefs.SetInt("LevelCount" + i, playerInfo.LevelsCount[i]);
 		}
 		
 		PlayerPrefs.SetInt("Score", playerInfo.Score);

@@ -125,14 +125,15 @@ namespace UnityEngine
 			get {
 				float m12 = 2 * (y * z - x * w), m02 = 2 * (x * z + y * w), m22 = 1 - 2 * (x * x + y * y);
 				float m10 = 2 * (x * y + z * w), m11 = 1 - 2 * (x * x + z * z);
-				float m20 = 2 * (x * z - y * w), m00 = 1 - 2 * (y * y + z * z);
-				float ex = (float)Math.Asin (Mathf.Clamp (-m12, -1, 1)), ey, ez;
+				float m01 = 2 * (x * y - z * w), m00 = 1 - 2 * (y * y + z * z);
+				float ex = (float)Math.Atan2 (-m12, Math.Sqrt (m10 * m10 + m11 * m11)), ey, ez;
 				if (Math.Abs (m12) < 0.9999f) {
 					ey = (float)Math.Atan2 (m02, m22);
 					ez = (float)Math.Atan2 (m10, m11);
 				} else {
-					ey = (float)Math.Atan2 (-m20, m00);
-					ez = 0;
+					// At the pole only y - z or y + z is fixed; the angle is kept in z.
+					ey = 0;
+					ez = (float)Math.Atan2 (-m01, m00);
 				}
 				return new Vector3 (Wrap (ex * Mathf.Rad2Deg), Wrap (ey * Mathf.Rad2Deg), Wrap (ez * Mathf.Rad2Deg));
 			}
