@@ -330,6 +330,7 @@ public class PortTests : Play
 		Turn (160);
 		Lift (0);
 		Assert.Null (crate.parent);
+		Assert.Equal (1.5f, crate.position.y, 2);
 		Assert.Equal (180, crate.eulerAngles.z, 1);
 		Assert.Equal (0, crate.eulerAngles.x, 1);
 

@@ -17,8 +17,6 @@ namespace UnityEngine
 
 		public virtual string name { get { return _name; } set { _name = value; } }
 
-		public int GetInstanceID () { return id; }
-
 		static bool Gone (Object o) { return ReferenceEquals (o, null) || o.destroyed; }
 
 		public static bool operator == (Object a, Object b) { return Gone (a) || Gone (b) ? Gone (a) && Gone (b) : ReferenceEquals (a, b); }
@@ -64,8 +62,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public Transform transform { get; private set; }
 		public GameObject gameObject { get { return this; } }
-
-		public GameObject () : this ("New Game Object") { }
 
 		public GameObject (string name)
 		{
@@ -244,9 +240,7 @@ namespace UnityEngine
 		internal int frame;
 	}
 
-	public class YieldInstruction { }
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal float seconds;
 

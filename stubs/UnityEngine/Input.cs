@@ -21,7 +21,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position, deltaPosition;
 		public TouchPhase phase;
 	}
@@ -58,7 +57,7 @@ namespace UnityEngine
 		{
 			List<Touch> next = new List<Touch> ();
 			for (int i = 0; i < points.Length; i++) {
-				Touch t = new Touch { fingerId = i, position = points [i], phase = TouchPhase.Began };
+				Touch t = new Touch { position = points [i], phase = TouchPhase.Began };
 				if (i < list.Count && list [i].phase != TouchPhase.Ended) {
 					t.deltaPosition = points [i] - list [i].position;
 					t.phase = t.deltaPosition == Vector2.zero ? TouchPhase.Stationary : TouchPhase.Moved;

@@ -267,6 +267,5 @@ namespace UnityEngine
 
 		public static float value { get { return (float)rng.NextDouble (); } }
 		public static int Range (int min, int max) { return max <= min ? min : rng.Next (min, max); }
-		public static float Range (float min, float max) { return min + (max - min) * value; }
 	}
 }

@@ -35,6 +35,14 @@ namespace UnityEngine
 
 		internal Vector3 Axis (int i) { return transform.rotation * (i == 0 ? Vector3.right : i == 1 ? Vector3.up : Vector3.forward); }
 
+		internal Vector3 Closest (Vector3 p)
+		{
+			Vector3 c = Center, h = Half, q = c;
+			for (int i = 0; i < 3; i++)
+				q += Axis (i) * Mathf.Clamp (Vector3.Dot (p - c, Axis (i)), -h [i], h [i]);
+			return q;
+		}
+
 		/// A ray that starts inside the box does not hit it.
 		internal override bool Ray (Vector3 o, Vector3 d, float max, out float t)
 		{
@@ -287,7 +295,8 @@ namespace UnityEngine
 						Tell (b, rb, seen ? "OnTriggerStay" : "OnTriggerEnter", a);
 					} else if (!seen) {
 						Vector3 va = ra == null ? Vector3.zero : ra.velocity, vb = rb == null ? Vector3.zero : rb.velocity;
-						ContactPoint[] cp = { new ContactPoint { point = (a.Center + b.Center) / 2 } };
+						Vector3 onB = b.Closest (a.Center);
+						ContactPoint[] cp = { new ContactPoint { point = (onB + a.Closest (onB)) / 2 } };
 						Tell (a, ra, "OnCollisionEnter", new Collision { gameObject = b.gameObject, collider = b, relativeVelocity = va - vb, contacts = cp });
 						Tell (b, rb, "OnCollisionEnter", new Collision { gameObject = a.gameObject, collider = a, relativeVelocity = vb - va, contacts = cp });
 					}
