@@ -19,7 +19,11 @@ public static class Program
 		Host.Load (args.Length > 1 ? int.Parse (args [1]) : 0);
 		string line;
 		while ((line = Console.ReadLine ()) != null)
-			Command (line);
+			try {
+				Command (line);
+			} catch (Exception e) {
+				Console.WriteLine ("bad command: " + line + " (" + e.Message + ")");
+			}
 		return 0;
 	}
 

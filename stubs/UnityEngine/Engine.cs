@@ -56,17 +56,19 @@ namespace UnityEngine
 			MethodInfo m = Method (b.GetType (), name);
 			if (m == null)
 				return false;
-			object[] args = null;
-			if (m.GetParameters ().Length == 1) {
-				Type p = m.GetParameters () [0].ParameterType;
-				args = new [] { arg == null || p.IsInstanceOfType (arg) ? arg : Convert.ChangeType (arg, p) };
-			}
 			try {
+				object[] args = null;
+				if (m.GetParameters ().Length == 1) {
+					Type p = m.GetParameters () [0].ParameterType;
+					args = new [] { p.IsInstanceOfType (arg) ? arg : arg != null ? Convert.ChangeType (arg, p) : p.IsValueType ? Activator.CreateInstance (p) : null };
+				}
 				IEnumerator routine = m.Invoke (b, args) as IEnumerator;
 				if (routine != null)
 					StartCoroutine (b, routine);
 			} catch (TargetInvocationException e) {
 				Report (e.InnerException);
+			} catch (Exception e) {
+				Report (e);
 			}
 			return true;
 		}
