@@ -280,11 +280,12 @@ namespace UnityEngine
 		static void Contacts ()
 		{
 			List<BoxCollider> boxes = All<BoxCollider> ().FindAll (b => b.enabled);
+			Rigidbody[] bodies = boxes.ConvertAll (b => b.attachedRigidbody).ToArray ();
 			Dictionary<long, bool> now = new Dictionary<long, bool> ();
 			for (int i = 0; i < boxes.Count; i++)
 				for (int k = i + 1; k < boxes.Count; k++) {
 					BoxCollider a = boxes [i], b = boxes [k];
-					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+					Rigidbody ra = bodies [i], rb = bodies [k];
 					if (ra == null && rb == null || ra == rb || !Overlap (a, b))
 						continue;
 					long key = (long)Math.Min (a.id, b.id) << 32 | (uint)Math.Max (a.id, b.id);
