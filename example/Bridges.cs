@@ -1,6 +1,7 @@
 // The bridges game: scene 0 an empty menu (the code has none), scene 1 the main location with the
 // car crane, scene 2 winter with the car crane, scene 3 islands with the tower crane, the Derek
-// crane and the barge. Missions: bridge 0 levels 0 and 1, and on islands level 4 (the Derek level).
+// crane and the barge. Missions: bridge 0 levels 0 and 1, bridge 1 level 0, and on islands level 4
+// (the Derek level).
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -85,7 +86,9 @@ public static partial class Scenes
 		mm.RedTexture = new Texture { name = "Red" };
 		mm.Mission_0_0 = Pieces ("Bridge0_0", false, new Vector3 (0, 0.5f, 6), new Vector3 (0, 0.5f, 9), new Vector3 (0, 0.5f, 12));
 		mm.Mission_0_1 = Pieces ("Bridge0_1", false, new Vector3 (30, 0.5f, 6), new Vector3 (30, 0.5f, 9));
-		mm.CraneSpawnPoints = Points ("CraneSpawn", new Vector3 (0, 0, 0), new Vector3 (30, 0, 0));
+		mm.Mission_1_0 = Pieces ("Bridge1_0", false, new Vector3 (60, 0.5f, 6), new Vector3 (60, 0.5f, 9));
+		Vector3 bridge1 = new Vector3 (60, 0, 0);
+		mm.CraneSpawnPoints = Points ("CraneSpawn", new Vector3 (0, 0, 0), new Vector3 (30, 0, 0), bridge1, bridge1);
 		mm.Crane = crane;
 		mm.GreetingsPanel = Panel ("GreetingsPanel", canvas, false);
 		mm.WinPanel = Panel ("WinPanel", canvas, false);
@@ -131,7 +134,9 @@ public static partial class Scenes
 		mm.RedTexture = new Texture { name = "Red" };
 		mm.Mission_0_0 = Pieces ("Bridge0_0", true, new Vector3 (0, 0, 6), new Vector3 (0, 0, 10));
 		mm.Mission_0_1 = Pieces ("Bridge0_1", true, new Vector3 (30, 0, 6), new Vector3 (30, 0, 10));
-		mm.CraneSpawnPoints = Points ("CraneSpawn", new Vector3 (0, 0, 0), new Vector3 (30, 0, 0));
+		mm.Mission_1_0 = Pieces ("Bridge1_0", true, new Vector3 (60, 0, 6), new Vector3 (60, 0, 10));
+		Vector3 bridge1 = new Vector3 (60, 0, 0);
+		mm.CraneSpawnPoints = Points ("CraneSpawn", new Vector3 (0, 0, 0), new Vector3 (30, 0, 0), bridge1, bridge1, bridge1);
 		mm.Crane = crane;
 		mm.GreetingsPanel = Panel ("GreetingsPanel", canvas, false);
 		mm.WinPanel = Panel ("WinPanel", canvas, false);
@@ -150,11 +155,15 @@ public static partial class Scenes
 		mm.RedTexture = new Texture { name = "Red" };
 		mm.Mission_0_0 = Pieces ("Bridge0_0", true, new Vector3 (0, 14, 395), new Vector3 (0, 14, 399), new Vector3 (0, 14, 403));
 		mm.Mission_0_1 = Pieces ("Bridge0_1", true, new Vector3 (0, 14, 407), new Vector3 (0, 14, 411));
-		mm.Mission_0_4 = Pieces ("Bridge0_4", true, new Vector3 (-10, 20, 400), new Vector3 (-14, 20, 400));
+		mm.Mission_0_4 = Pieces ("Bridge0_4", true, new Vector3 (-11, 20, 400), new Vector3 (-15, 20, 400));
+		// 16 deep, so that the Derek hook's line at z 400 crosses each piece on the barge, 7 behind its slot.
+		foreach (GameObject piece in mm.Mission_0_4)
+			piece.transform.localScale = new Vector3 (0.0075f, 0.0075f, 0.03f);
+		mm.Mission_1_0 = Pieces ("Bridge1_0", true, new Vector3 (0, 14, 387), new Vector3 (0, 14, 391));
 		Vector3 tower = new Vector3 (0, 45, 400), derek = new Vector3 (-6, 22, 400);
-		mm.CraneSpawnPoints = Points ("CraneSpawn", tower, tower, tower, tower, derek);
-		Vector3 barge = new Vector3 (6, 10, 400), bargeDerek = new Vector3 (-7, 10, 400);
-		mm.BargePlaces = Points ("BargePlace", barge, barge, barge, barge, bargeDerek);
+		mm.CraneSpawnPoints = Points ("CraneSpawn", tower, tower, tower, tower, derek, tower);
+		Vector3 barge = new Vector3 (6, 10, 400), bargeDerek = new Vector3 (-6, 10, 400);
+		mm.BargePlaces = Points ("BargePlace", barge, barge, barge, barge, bargeDerek, barge);
 		mm.Barge = Go ("Barge");
 		mm.GreetingsPanel = Panel ("GreetingsPanel", canvas, false);
 		mm.WinPanel = Panel ("WinPanel", canvas, false);

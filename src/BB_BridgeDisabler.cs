@@ -32,11 +32,12 @@ public class BB_BridgeDisabler : MonoBehaviour
 						BridgeParts [i].SetActive (false);
 			} else {
 				// Parts after the current level's entry, up to the next boundary, are hidden.
-				i++;
-				for (; i < ClosestBridgeEnd(i); i++) {
+				int end = ClosestBridgeEnd(i);
+				for (i++; i < end; i++) {
 					Debug.Log("Disabled bridge "+i);
 					BridgeParts [i].SetActive (false);
 				}
+				i--;
 			}
 		}
 	}

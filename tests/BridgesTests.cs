@@ -117,6 +117,24 @@ public class BridgesTests : Play
 		Do ("send MissionManager PausePressed", "send MissionManager ButtonBackToMenu", "wait 0.1");
 		Assert.Equal (0, Application.loadedLevel);
 		Assert.Equal (1, Time.timeScale);
+
+		PlayerPrefs.SetInt ("BridgeLock0_1", 1);
+		PlayerPrefs.SetInt ("LevelStars0_1_0", 4);
+		Scene (1, 1);
+		Reach (0, 18.5f);
+		Reach (6, 1.6f);
+		Reach (0, 18.5f);
+		Reach (9, 1.6f);
+		Assert.Equal (0, PlayerPrefs.GetInt ("LevelStars0_1_0"));
+		Do ("send MissionManager ButtonWinNext", "wait 0.1");
+		Assert.Equal (1, PlayerPrefs.GetInt ("ChosenBridge"));
+		mm = Get<BB_MissionManager> ("MissionManager");
+		Assert.Same (mm.Mission_1_0, mm.Targets);
+		Assert.Equal (new Vector3 (60, 0, 0), Host.Find ("Crane").transform.position);
+		Reach (0, 18.5f);
+		Reach (6, 1.6f);
+		Assert.Equal (1, mm.CurrentTarget);
+		Assert.Equal (13, mm.Mission_1_0 [0].layer);
 	}
 
 	[Fact]
@@ -158,7 +176,7 @@ public class BridgesTests : Play
 		Transform crane = dc.transform, hook = dc.Hook.transform;
 		Material right = Get<MeshRenderer> ("TrackRight").material, left = Get<MeshRenderer> ("TrackLeft").material;
 		Do ("axis Moving 1", "wait 5", "axis Moving 0");
-		Assert.InRange (crane.position.x, -9.02f, -9);
+		Assert.InRange (crane.position.x, -10.02f, -10);
 		Assert.Equal (5, left.mainTextureOffset.y, 2);
 		Assert.Equal (-5, right.mainTextureOffset.y, 2);
 		Do ("axis Moving -1", "wait 5", "axis Moving 0");
@@ -213,6 +231,7 @@ public class BridgesTests : Play
 	{
 		PlayerPrefs.SetInt ("LevelStars0_0_0", 3);
 		PlayerPrefs.SetInt ("LevelStars0_0_1", 0);
+		PlayerPrefs.SetInt ("LevelStars0_1_0", 3);
 		PlayerPrefs.SetInt ("ChosenLevel", 1);
 		Host.Load (1);
 		Do ("wait 0.1");
@@ -220,9 +239,14 @@ public class BridgesTests : Play
 		Assert.False (Host.Find ("Cable0").activeSelf);
 		Do ("wait 0.05");
 		Assert.True (Host.Find ("Part0_0_1").activeSelf);
-		Assert.False (Host.Find ("Part0_1_0").activeSelf);
+		Assert.True (Host.Find ("Part0_1_0").activeSelf);
 		Assert.True (Host.Find ("Cable0").activeSelf);
 		Assert.False (Host.Find ("Cable1").activeSelf);
+		PlayerPrefs.SetInt ("LevelStars0_0_1", 3);
+		PlayerPrefs.SetInt ("LevelStars0_1_0", 0);
+		Scene (1);
+		Assert.False (Host.Find ("Part0_0_1").activeSelf);
+		Assert.False (Host.Find ("Part0_1_0").activeSelf);
 
 		Transform cam = Camera.main.transform;
 		Do ("send CameraSwitcher Button_Camera");
@@ -283,12 +307,15 @@ public class BridgesTests : Play
 		Assert.Equal (new Vector2 (-1000, -1000), ((RectTransform)Host.Find ("TowerJoystick").transform).anchoredPosition);
 		Assert.Same (Host.Find ("CameraDerekDefault").transform, Camera.main.transform.parent);
 		Assert.Equal (-6, mm.BB_DCC.x_limit_Max);
-		Assert.Equal (-9, mm.BB_DCC.x_limit_Min);
-		Do ("move DerekHook -7 14 400", "wait 0.1", "move DerekHook -10 21 400", "wait 0.1");
+		Assert.Equal (-10, mm.BB_DCC.x_limit_Min);
+		Do ("axis VerticalHookPosition -1", "wait 0.85", "axis VerticalHookPosition 1", "wait 0.7", "axis VerticalHookPosition 0");
+		Assert.Equal (0, mm.CurrentTarget);
+		Do ("axis Moving 1", "wait 4.2", "axis Moving 0");
 		Assert.Equal (1, mm.CurrentTarget);
-		Near (new Vector3 (-14, 10, 393), Host.Find ("Barge").transform.position);
-		Assert.Equal (-13, mm.BB_DCC.x_limit_Min);
-		Do ("move DerekHook -14 14 393", "wait 0.1", "move DerekHook -14 21 400", "wait 0.1");
+		Near (new Vector3 (-15, 10, 393), Host.Find ("Barge").transform.position);
+		Assert.Equal (-14, mm.BB_DCC.x_limit_Min);
+		Do ("axis Moving 1", "wait 4.2", "axis Moving 0", "axis VerticalHookPosition -1", "wait 0.7");
+		Do ("axis VerticalHookPosition 1", "wait 0.7", "axis VerticalHookPosition 0");
 		Assert.Equal (3, PlayerPrefs.GetInt ("LevelStars2_0_4"));
 		Assert.True (mm.WinPanel.activeSelf);
 	}
