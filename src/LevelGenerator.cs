@@ -142,9 +142,9 @@ public class LevelGenerator : MonoBehaviour {
             }
             for (int i = 0; i < RandomK; i++)
             {
-                int r = Random.Range(1, wallsG.Length);
-                wallsListA.Remove(wallsG[r].gameObject);            
-                wallsListD.Add(wallsG[r].gameObject);
+                int r = Random.Range(1, wallsListA.Count);
+                wallsListD.Add(wallsListA[r].gameObject);
+                wallsListA.Remove(wallsListA[r].gameObject);
                 wallsListD[i].SetActive(false);
             }
         }

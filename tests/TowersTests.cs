@@ -155,6 +155,10 @@ public class TowersGameTests : Play
 		Assert.Equal (0, Host.Find ("Scaffold").transform.position.y);
 		Do ("send GameManager Tutor");
 		Assert.True (Host.Find ("Tutor1").activeSelf);
+		for (int i = 0; i < 12; i++) {
+			Do ("send GameManager RestartLevel", "wait 0.1");
+			Assert.Equal (2, LG.wallsListD.Distinct ().Count ());
+		}
 	}
 
 	[Fact]
