@@ -39,18 +39,18 @@ public static partial class Scenes
 			Widget<SmartButton> ("SmartButton", new Rect (400, 0, 200, 100));
 			Widget<DeltaView> ("DeltaView", new Rect ()).sense = 1;
 
-			CarController bot = Car ("car1", 0);
-			bot.isBot = true;
-			bot.zerno = zerno;
-			bot.zernoPoint = Go ("ZernoPoint", bot.transform, 3, 3, -1).transform;
-			bot.time_zerno = 20;
-
 			CarController player = Car ("Car", 3);
 			player.tag = "Player";
 			GameObject bed = Go ("Bed", player.transform, 3, 1.6f, -1);
 			bed.tag = "ZernoM";
 			Box (bed, 1.8f, 0.8f, 2, true);
 			cam.AddComponent<TrackPos> ().pos = player.gameObject;
+
+			CarController bot = Car ("car1", 0);
+			bot.isBot = true;
+			bot.zerno = zerno;
+			bot.zernoPoint = Go ("ZernoPoint", bot.transform, 3, 3, -1).transform;
+			bot.time_zerno = 20;
 
 			GameObject orbit = Go ("OrbitCamera", null, 3, 5, -10);
 			orbit.AddComponent<Camera> ();

@@ -174,6 +174,7 @@ public static partial class Scenes
 		tc.baseMoves = new [] { Go ("BaseMove0", null, -12, 0, -6), Go ("BaseMove1", null, -12, 0, 6) };
 		tc.hookMoves = new [] { Go ("HookMove0", tc.platformCrane.transform, -9, 25, 0), Go ("HookMove1", tc.platformCrane.transform, 6, 25, 0) };
 		tc.speedRotBase = 20;
+		tc.SpeedRotHook = 40;
 		tc.speedMoveBase = 2;
 		tc.speedMoveHook = 2;
 		tc.minRopeScale = 2;
@@ -193,6 +194,8 @@ public static partial class Scenes
 		Box (bc.hook, 0.6f, 0.12f, 0.6f, false);
 		Body (bc.hook, false);
 		bc.speedRotBase = 20;
+		bc.SpeedRotHook = 40;
+		bc.BaseRoot = new [] { Go ("BaseRoot0", null, 30, 3, -20) };
 		bc.speedMoveHook = 2;
 		bc.minRopeScale = 1;
 		bc.maxRopeScale = 14;

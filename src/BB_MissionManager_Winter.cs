@@ -314,8 +314,8 @@ public class BB_MissionManager_Winter : MonoBehaviour
             Targets[0].transform.rotation) as GameObject;
         Targets[0].gameObject.layer = 14;
         Bounds bounds = SinglePiece.GetComponent<MeshFilter>().mesh.bounds;
-                // The first piece gets no bounds-centre shift, unlike later pieces, and rises 2
-                // world units instead of 3.
+        SinglePiece.transform.Translate(-bounds.center * 0.0075f, Space.Self);
+                // The first piece rises 2 world units instead of 3.
                 SinglePiece.transform.Translate(Crane.transform.up * 15 + Vector3.up * 2, Space.World);
 
         Targets[0].GetComponent<Renderer>().material.mainTexture = RedTexture;

@@ -105,9 +105,9 @@ public class BuildingCraneControl : MonoBehaviour {
 	
 	public void RotateBases(int i)
 	{
-		Quaternion rotation = Quaternion.LookRotation(BaseRoot[i].transform.position);
+		Quaternion rotation = Quaternion.LookRotation(BaseRoot[i].transform.position - platformCrane.transform.position);
 		platformCrane.transform.rotation = Quaternion.Lerp(
-			baseCrane.transform.rotation, rotation, speedRotBase * Time.deltaTime);
+			platformCrane.transform.rotation, rotation, speedRotBase * Time.deltaTime);
 	}
 	
 	public void RotateBase(float i)
@@ -145,7 +145,7 @@ public class BuildingCraneControl : MonoBehaviour {
 	
 	public void RotateHook(int i)
 	{
-		this.hook.transform.Rotate(0,0,speedRotBase*Time.deltaTime*i);
+		this.hook.transform.Rotate(0,0,SpeedRotHook*Time.deltaTime*i);
 	}
 	
 	public void RotateHookBase(int i)

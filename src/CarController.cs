@@ -34,7 +34,7 @@ public class CarController : MonoBehaviour {
     private void Start() {
 
         GameObject cam = GameObject.Find("Camera");
-        cam.GetComponent<gGame>().player = gameObject;
+        if (!isBot) cam.GetComponent<gGame>().player = gameObject;
 
 
         // COM must be assigned in the Inspector; Start reads its localPosition before anything

@@ -138,13 +138,13 @@ public class GameManager : MonoBehaviour {
         screenGame.SetActive(false);
         Time.timeScale = 1;
 
-        PlayerPrefs.SetInt("BestScore" + GameManager.Instance.CurrentBridge, playerInfo.Score);
+        if (playerInfo.Score > PlayerPrefs.GetInt("BestScore" + CurrentBridge)) PlayerPrefs.SetInt("BestScore" + GameManager.Instance.CurrentBridge, playerInfo.Score);
 
-        PlayerPrefs.SetInt( "LevelEnded"+playerInfo.diff  , CurrentBridge);
+        if (CurrentBridge > PlayerPrefs.GetInt("LevelEnded" + playerInfo.diff, -1)) PlayerPrefs.SetInt( "LevelEnded"+playerInfo.diff  , CurrentBridge);
 
      
-        // Over 5000 gives 3 stars. 3001 to 5000 gives 2, but only when fewer are stored. Anything
-        // else writes 1. Keys join the bridge and diff, so bridge 4 with diff 1 uses "lvl41".
+        // Over 5000 gives 3 stars. 3001 to 5000 gives 2 and anything else 1, but only when fewer
+        // are stored. Keys join the bridge and diff, so bridge 4 with diff 1 uses "lvl41".
         if (playerInfo.Score > 5000)
         {
             PlayerPrefs.SetInt("lvl" + CurrentBridge + playerInfo.diff, 3);
@@ -155,7 +155,7 @@ public class GameManager : MonoBehaviour {
                  PlayerPrefs.SetInt("lvl" + CurrentBridge + playerInfo.diff, 2);
              }
          }
-            else PlayerPrefs.SetInt("lvl" + CurrentBridge + playerInfo.diff, 1);
+            else if (PlayerPrefs.GetInt("lvl" + CurrentBridge + playerInfo.diff) < 1) PlayerPrefs.SetInt("lvl" + CurrentBridge + playerInfo.diff, 1);
       
         
         screenWin.SetActive(true);

@@ -18,9 +18,9 @@ public class GoodsCenterOfMass : MonoBehaviour {
 		}
 		
 		// to find a proper centerOfMass
-		rBody.centerOfMass = new Vector3(target.localPosition.x * transform.localScale.x, 
-		                                 target.localPosition.y * transform.localScale.y, 
-		                                 target.localPosition.z * transform.localScale.z);
+		rBody.centerOfMass = new Vector3(transform.InverseTransformPoint(target.position).x * transform.localScale.x, 
+		                                 transform.InverseTransformPoint(target.position).y * transform.localScale.y, 
+		                                 transform.InverseTransformPoint(target.position).z * transform.localScale.z);
 		
 		// Runs once. For example, a target at local (0,1,0) on an object scaled by 2 gives a
 		// centre of mass of (0,2,0).

@@ -293,7 +293,7 @@ public class LevelGenerator : MonoBehaviour {
     /// </summary>
     public void MissionCheck()
     {
-        if (wallorcell)
+        if (wallorcell && wallsListD.Count > 0)
         {
             if ((transportObj.transform.position - wallsListD[0].transform.position).magnitude < HardnessDistance)
             {
@@ -303,8 +303,8 @@ public class LevelGenerator : MonoBehaviour {
                     {
                         if (Mathf.Abs(transportObj.transform.position.y - wallsListD[0].transform.position.y) < hDistance)
                         {
-                            // Euler angles run 0 to 360, so 359° against 1° counts as 358 apart.
-                            if (Mathf.Abs(transportObj.transform.eulerAngles.z - wallsListD[0].transform.eulerAngles.z) < yRot)
+                            // DeltaAngle takes the short way round, so 359° against 1° counts as 2 apart.
+                            if (Mathf.Abs(Mathf.DeltaAngle(transportObj.transform.eulerAngles.z, wallsListD[0].transform.eulerAngles.z)) < yRot)
                             {
                                 Pass = true;
                                 FinishMission();
@@ -314,7 +314,7 @@ public class LevelGenerator : MonoBehaviour {
                 }
             }
         }
-        else
+        else if (cellsListD.Count > 0)
         {
             if ((transportObj.transform.position - cellsListD[0].transform.position).magnitude < HardnessDistance)
             {
@@ -324,7 +324,7 @@ public class LevelGenerator : MonoBehaviour {
                     {
                         if (Mathf.Abs(transportObj.transform.position.y - cellsListD[0].transform.position.y) < hDistance)
                         {
-                            if (Mathf.Abs(transportObj.transform.eulerAngles.z - cellsListD[0].transform.eulerAngles.z) < yRot)
+                            if (Mathf.Abs(Mathf.DeltaAngle(transportObj.transform.eulerAngles.z, cellsListD[0].transform.eulerAngles.z)) < yRot)
                             {
                                 Pass = true;
                                 FinishMission();
@@ -386,7 +386,7 @@ public class LevelGenerator : MonoBehaviour {
 
     /// <summary>
     /// Lerp by Time.deltaTime closes a share of the remaining gap each frame; the piece counts as
-    /// seated once position, Euler angles and scale are all within 0.05.
+    /// seated once position, rotation (in degrees) and scale are all within 0.05.
     /// </summary>
     public void FinishRotate()
     {        
@@ -398,7 +398,7 @@ public class LevelGenerator : MonoBehaviour {
             wallsListD[0].transform.localScale = Vector3.Lerp(wallsListD[0].transform.localScale, scale, Time.deltaTime);
             if ((wallsListD[0].transform.position - pos).magnitude < 0.05f)
             {
-                if ((wallsListD[0].transform.rotation.eulerAngles - rot.eulerAngles).magnitude < 0.05f)
+                if (Quaternion.Angle(wallsListD[0].transform.rotation, rot) < 0.05f)
                 {
                     if ((wallsListD[0].transform.localScale - scale).magnitude < 0.05f)
                     {
@@ -412,11 +412,11 @@ public class LevelGenerator : MonoBehaviour {
                         }
                         else
                         {
-                            // After the last wall, floor pieces follow; if cellsG is empty the
+                            // After the last wall, floor pieces follow; if none was drawn the
                             // stage goes straight to the glass button.
                             wallorcell = false;
                             MissionObjCell[CurrentLvl].gameObject.SetActive(true);
-                            if (cellsG != null && cellsG.Length > 0)
+                            if (cellsListD.Count > 0)
                             {
                                 GetNewBlockCell();
                             }
@@ -436,7 +436,7 @@ public class LevelGenerator : MonoBehaviour {
             cellsListD[0].transform.localScale = Vector3.Lerp(cellsListD[0].transform.localScale, scale, Time.deltaTime);
             if ((cellsListD[0].transform.position - pos).magnitude < 0.05f)
             {
-                if ((cellsListD[0].transform.rotation.eulerAngles - rot.eulerAngles).magnitude < 0.05f)
+                if (Quaternion.Angle(cellsListD[0].transform.rotation, rot) < 0.05f)
                 {
                     if ((cellsListD[0].transform.localScale - scale).magnitude < 0.05f)                    
                     {

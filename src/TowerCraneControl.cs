@@ -103,7 +103,7 @@ public class TowerCraneControl : MonoBehaviour
 
     public void RotateH(float i)//вращение крюка
     {
-        hook.transform.localEulerAngles += new Vector3(0, 0, speedRotBase * Time.deltaTime * i);
+        hook.transform.localEulerAngles += new Vector3(0, 0, SpeedRotHook * Time.deltaTime * i);
     }
 
     public void MoveHookBase(float i)//движение каретки крюка

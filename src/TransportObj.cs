@@ -52,6 +52,7 @@ public class TransportObj : MonoBehaviour
 
     public void Rew()
     {
+        StopAllCoroutines();
         StartCoroutine(LoseRewars());
     }
 

@@ -270,8 +270,8 @@ public class BridgesTests : Play
 		Scene (2);
 		BB_MissionManager_Winter mm = Get<BB_MissionManager_Winter> ("MissionManager");
 		Transform hook = Host.Find ("Hook").transform;
-		Near (new Vector3 (0, 17, 0), mm.SinglePiece.transform.position);
-		Reach (0, 18);
+		Near (new Vector3 (0, 16.5f, 0), mm.SinglePiece.transform.position);
+		Reach (0, 17.5f);
 		Near (hook.position + Vector3.down, mm.SinglePiece.transform.position);
 		Assert.Equal (1, Get<BB_HookPosition> ("Hook").Offset, 3);
 		Reach (6, 1.6f);

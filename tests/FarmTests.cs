@@ -67,6 +67,8 @@ public class FarmTests : Play
 		Do ("move Car 3 0 -10", "touch 900 100", "wait 0.1", "move Car 3 0 5.5", "wait 0.1");
 		Assert.Equal (5, Get<gGame> ("Camera").score);
 		Assert.True (Get<MeshRenderer> ("Zemla0").enabled);
+		Do ("move Car 3 0 -10", "wait 0.1", "move Car 3 0 5.5", "wait 0.1");
+		Assert.Equal (5, Get<gGame> ("Camera").score);
 	}
 
 	[Fact]

@@ -350,6 +350,12 @@ public class PortTests : Play
 		Assert.InRange (Mathf.Repeat (tilt.z + 180, 360) - 180, -5, 5);
 		Assert.Equal (new Vector3 (0, -0.5f, 0), Get<Rigidbody> ("Container(Clone)").centerOfMass);
 		Assert.False (Get<GoodsCenterOfMass> ("Container(Clone)").enabled);
+		GameObject goods = new GameObject ("Goods");
+		goods.transform.position = new Vector3 (3, 2, 1);
+		Rigidbody goodsBody = goods.AddComponent<Rigidbody> ();
+		goods.AddComponent<GoodsCenterOfMass> ();
+		Host.Frame ();
+		Assert.Equal (Vector3.zero, goodsBody.centerOfMass);
 		Assert.Equal (Hook.position, Host.Find ("HookShadow").transform.position);
 		Assert.Equal (Camera.main.transform.rotation.eulerAngles, Host.Find ("DropLabel").transform.rotation.eulerAngles);
 		Assert.Equal (150, Camera.main.layerCullDistances [8]);

@@ -213,15 +213,18 @@ public class TowersGameTests : Play
 		Place (LG.cellsListD [0]);
 		Assert.True (LG.GlassButton.activeSelf);
 		Assert.Equal (6500, Score);
-		StageDoneErrors ();
 	}
 
-	/// Once the last piece is in, LevelGenerator.Update keeps calling MissionCheck on the empty
-	/// lists until the win; the engine logs each exception and plays on.
-	static void StageDoneErrors ()
+	[Fact]
+	public void K4_ALoadTiltedAcrossZeroIsPlacedAndSeated ()
 	{
-		Assert.All (Host.errors, e => Assert.Contains ("LevelGenerator.MissionCheck", e.StackTrace));
-		Host.errors.Clear ();
+		Start (0, 0);
+		GameObject first = LG.wallsListD [0];
+		LG.transportObj.transform.rotation = Quaternion.Euler (0, 0, -2);
+		Carry (first);
+		Assert.Equal (5500, Score);
+		Do ("wait 5");
+		Assert.NotSame (first, LG.wallsListD [0]);
 	}
 
 	[Fact]
@@ -246,16 +249,31 @@ public class TowersGameTests : Play
 		Do ("send GameManager ButtonWinNext", "wait 0.1");
 		Assert.Equal (1, PlayerPrefs.GetInt ("ChosenLevel"));
 		Assert.Equal (1, LG.CurrentLvl);
-		StageDoneErrors ();
+	}
+
+	[Fact]
+	public void K5_AStageWithNoFloorPiecesGoesFromTheLastWallToTheGlassButton ()
+	{
+		Transform cells = LG.MissionObjCell [2];
+		while (cells.childCount > 0)
+			Object.DestroyImmediate (cells.GetChild (0).gameObject);
+		Start (2, 0);
+		Assert.Empty (LG.cellsListD);
+		Place (LG.wallsListD [0]);
+		Place (LG.wallsListD [0]);
+		Assert.True (LG.GlassButton.activeSelf);
 	}
 
 	[Fact]
 	public void K5_StarsFollowTheScoreAndNextWrapsAfterTheLastStage ()
 	{
 		PlayerPrefs.SetInt ("lvl40", 3);
+		PlayerPrefs.SetInt ("BestScore4", 9000);
 		Start (4, 0);
 		GameManager.Instance.Win ();
 		Assert.Equal (3, PlayerPrefs.GetInt ("lvl40"));
+		Assert.Equal (9000, PlayerPrefs.GetInt ("BestScore4"));
+		Assert.Equal (4, PlayerPrefs.GetInt ("LevelEnded0"));
 		GameManager.Instance.playerInfo.Score = 4000;
 		GameManager.Instance.Win ();
 		Assert.Equal (3, PlayerPrefs.GetInt ("lvl40"));
@@ -264,10 +282,15 @@ public class TowersGameTests : Play
 		Assert.Equal (2, PlayerPrefs.GetInt ("lvl40"));
 		GameManager.Instance.playerInfo.Score = 3000;
 		GameManager.Instance.Win ();
+		Assert.Equal (2, PlayerPrefs.GetInt ("lvl40"));
+		PlayerPrefs.SetInt ("lvl40", 0);
+		GameManager.Instance.Win ();
 		Assert.Equal (1, PlayerPrefs.GetInt ("lvl40"));
 		Do ("send GameManager ButtonWinNext", "wait 0.1");
 		Assert.Equal (0, PlayerPrefs.GetInt ("ChosenLevel"));
 		Assert.Equal (0, LG.CurrentLvl);
+		GameManager.Instance.Win ();
+		Assert.Equal (4, PlayerPrefs.GetInt ("LevelEnded0"));
 	}
 
 	/// The load brought beside the wall, then nudged 0.0625 into it within one step.
@@ -394,7 +417,7 @@ public class TowersGameTests : Play
 		Assert.InRange (tc.hookRope.transform.localScale.z, 2, 2.04f);
 		Assert.Equal (tc.hookRope.transform.localScale.z, tc.hookBase.transform.position.y - tc.hook.transform.position.y, 3);
 		Do ("send TowerCrane SetRotateH -1", "wait 0.5", "send TowerCrane SetRotateH 0");
-		Assert.Equal (350, tc.hook.transform.localEulerAngles.z, 1);
+		Assert.Equal (340, tc.hook.transform.localEulerAngles.z, 1);
 	}
 
 	[Fact]
@@ -415,7 +438,11 @@ public class TowersGameTests : Play
 		Do ("send MobileCrane SetHook -1", "wait 8", "send MobileCrane SetHook 0");
 		Assert.InRange (bc.hookRope.transform.localScale.y, 1, 1.04f);
 		Do ("send MobileCrane SetHookR 1", "wait 0.5", "send MobileCrane SetHookR 0");
-		Assert.Equal (10, bc.hook.transform.localEulerAngles.z, 1);
+		Assert.Equal (20, bc.hook.transform.localEulerAngles.z, 1);
+		for (int i = 0; i < 30; i++)
+			Do ("send MobileCrane RotateBases 0", "wait 0.02");
+		Vector3 toRoot = (Host.Find ("BaseRoot0").transform.position - bc.platformCrane.transform.position).normalized;
+		Assert.InRange (Vector3.Dot (bc.platformCrane.transform.forward, toRoot), 0.9999f, 1.0001f);
 	}
 
 	[Fact]

@@ -227,6 +227,8 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine (IEnumerator routine) { return Engine.StartCoroutine (this, routine); }
 
+		public void StopAllCoroutines () { Engine.coroutines.RemoveAll (co => co.owner == this); }
+
 		public void Invoke (string methodName, float time) { Engine.Invoke (this, methodName, time, -1); }
 
 		public void InvokeRepeating (string methodName, float time, float repeatRate) { Engine.Invoke (this, methodName, time, repeatRate); }

@@ -173,6 +173,9 @@ namespace UnityEngine
 
 		static float Dot (Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
 
+		/// The angle in degrees of the turn from a to b.
+		public static float Angle (Quaternion a, Quaternion b) { return (float)(2 * Math.Acos (Math.Min (Math.Abs (Dot (a, b)), 1)) * Mathf.Rad2Deg); }
+
 		Quaternion Normalized ()
 		{
 			float m = (float)Math.Sqrt (Dot (this, this));
@@ -221,6 +224,8 @@ namespace UnityEngine
 		public static float Clamp01 (float v) { return Clamp (v, 0, 1); }
 		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01 (t); }
 		public static float Repeat (float t, float length) { return Clamp (t - (float)Math.Floor (t / length) * length, 0, length); }
+		/// The shortest signed turn from a to b, in -180..180.
+		public static float DeltaAngle (float a, float b) { float d = Repeat (b - a, 360); return d > 180 ? d - 360 : d; }
 
 		/// Gradient noise on the integer lattice, in 0..1.
 		public static float PerlinNoise (float x, float y)
