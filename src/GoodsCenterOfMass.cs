@@ -18,9 +18,10 @@ public class GoodsCenterOfMass : MonoBehaviour {
 		}
 		
 		// to find a proper centerOfMass
-		rBody.centerOfMass = new Vector3(transform.InverseTransformPoint(target.position).x * transform.localScale.x, 
-		                                 transform.InverseTransformPoint(target.position).y * transform.localScale.y, 
-		                                 transform.InverseTransformPoint(target.position).z * transform.localScale.z);
+		Vector3 local = transform.InverseTransformPoint(target.position);
+		rBody.centerOfMass = new Vector3(local.x * transform.localScale.x, 
+		                                 local.y * transform.localScale.y, 
+		                                 local.z * transform.localScale.z);
 		
 		// Runs once. For example, a target at local (0,1,0) on an object scaled by 2 gives a
 		// centre of mass of (0,2,0).
