@@ -1,11 +1,6 @@
 using UnityEngine;
 using System;
 
-public enum AppType {
-    GooglePlay_iOsFree,
-    Amazon_iOsFull
-};
-
 /// <summary>
 /// In a default instance the array fields are null and the ints are 0.
 /// </summary>

@@ -1,0 +1,4 @@
+public enum AppType {
+    GooglePlay_iOsFree,
+    Amazon_iOsFull
+};
