@@ -94,8 +94,6 @@ public class BB_menu : MonoBehaviour
 
     private void UpdateStars(int n)
     {
-        int starsTotal = 0;
-  
         for (int i = 0; i < n; i++)
         {
             // Past the next open level: locked. The next open level: open with zero stars. Lower

@@ -52,9 +52,8 @@ public class CarController : MonoBehaviour {
                  wheels[n + WColForward.Length] = SetupWheels(wheelsB[n], WColBack[n]);
         }
 
-        GameObject temp = GameObject.Find("Camera");
-        if (temp != null)
-            _game = temp.GetComponent<gGame>();
+        if (cam != null)
+            _game = cam.GetComponent<gGame>();
     }
  
     private WheelData SetupWheels(Transform  wheel, WheelCollider col) {
@@ -78,9 +77,7 @@ public class CarController : MonoBehaviour {
          {   
             botPT = pt.transform.position;
             ff.transform.LookAt( botPT );
-          float a1 = ff.transform.rotation.eulerAngles.y-transform.rotation.eulerAngles.y;
  
-          Vector3 h1 = pt.transform.position;
           // Only the XZ heading counts, so height differences between the car and the waypoint do
           // not change the angle.
           Vector2 h11 = new Vector2(transform.forward.x,transform.forward.z);  h11 = h11.normalized/h11.normalized.magnitude;
@@ -88,14 +85,14 @@ public class CarController : MonoBehaviour {
 
           // Unsigned angle in degrees, from 0 to 180, between the car's heading and the direction
           // to the waypoint.
-          a1 = Mathf.Acos(h11.x * h21.x + h11.y*h21.y)*180 / Mathf.PI;
+          float a1 = Mathf.Acos(h11.x * h21.x + h11.y*h21.y)*Mathf.Rad2Deg;
           // Yawing 5 degrees and back tells which side the target is on. If the turned heading is
           // further away (a2 > a1), steer negative. The rotation is undone before CarMove runs.
           transform.Rotate(new Vector3(0,5,0));
           h11 = new Vector2(transform.forward.x,transform.forward.z);   h11 = h11.normalized/h11.normalized.magnitude;
           transform.Rotate(new Vector3(0,-5,0));
 
-          float a2 = Mathf.Acos(h11.x * h21.x + h11.y*h21.y)*180 / Mathf.PI;
+          float a2 = Mathf.Acos(h11.x * h21.x + h11.y*h21.y)*Mathf.Rad2Deg;
 
           // Steering grows with the angle and reaches full lock at 45 degrees, so 18 degrees gives
           // 0.4. Throttle is 0.7, or 0.5 above about 43 degrees. If a2 equals a1, k stays 0.
@@ -169,7 +166,7 @@ public class CarController : MonoBehaviour {
     {
         if (isBot == true)
         {
-            GameObject g = Instantiate(zerno, zernoPoint.position, Quaternion.Euler(Vector3.zero)) as GameObject;
+            Instantiate(zerno, zernoPoint.position, Quaternion.identity);
         }
     }
 

@@ -52,7 +52,7 @@ public class GoodsController : MonoBehaviour
 
         if (main == null)
         {
-            main = FindObjectOfType<Main>(); ;
+            main = FindObjectOfType<Main>();
         }
 
         // Zones before startPosition count as already loaded and only the zone at startPosition
@@ -87,14 +87,13 @@ public class GoodsController : MonoBehaviour
         // Every time a zone is enabled, its prefab is spawned at blocksPlace.
         if (on && dp.prefab != null)
         {
-            GameObject blk = Instantiate(dp.prefab, blocksPlace.position, blocksPlace.rotation) as GameObject;
+            Instantiate(dp.prefab, blocksPlace.position, blocksPlace.rotation);
         }
     }
 
     public void EnableDropPlace(int i, bool on)
     {
-        var dp = dropPlaces[i];
-        EnableDropPlace(dp, on);
+        EnableDropPlace(dropPlaces[i], on);
     }
 
     public void AddGoods(DropPlace dropPlace, Container container)

@@ -80,10 +80,10 @@ public class MenuManager : MonoBehaviour {
 	
 	private void SelectMenu(int i)
 	{
-		CountryMenu.gameObject.SetActive(i == countrySelector ? true : false);
-		LevelMenu.gameObject.SetActive(i == levelsSelector ? true : false);
-		LocationsMenu.gameObject.SetActive(i == locationsSelector ? true : false);
-		MainMenu.gameObject.SetActive(i == mainMenuSelector ? true : false);
+		CountryMenu.gameObject.SetActive(i == countrySelector);
+		LevelMenu.gameObject.SetActive(i == levelsSelector);
+		LocationsMenu.gameObject.SetActive(i == locationsSelector);
+		MainMenu.gameObject.SetActive(i == mainMenuSelector);
 	}
 
 	#region Save-Load
