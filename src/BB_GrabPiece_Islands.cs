@@ -16,11 +16,11 @@ public class BB_GrabPiece_Islands : MonoBehaviour
 	{
 		if (other.gameObject == MM.SinglePiece) {
 			Debug.Log ("Finally I grab " + other);
-			var S = MM.SinglePiece.GetComponent<MeshFilter> ().mesh.bounds;
+			var bounds = MM.SinglePiece.GetComponent<MeshFilter> ().mesh.bounds;
 			MM.SinglePiece.transform.position = transform.position;
 			// Centre is subtracted with y counted twice, scaled by 0.0075; e.g. centre (0,2,0)
 			// shifts by (0,-0.03,0).
-			MM.SinglePiece.transform.Translate ((-S.center-Vector3.up*S.center.y)*0.0075f, Space.Self);  //0.0075 - временная мера (том е для  масштабирования размеров)
+			MM.SinglePiece.transform.Translate ((-bounds.center-Vector3.up*bounds.center.y)*0.0075f, Space.Self);  //0.0075 - временная мера (том е для  масштабирования размеров)
 		    MM.SinglePiece.transform.SetParent (transform);
 			Debug.Log ("Meshbond:" + MM.SinglePiece.GetComponent<MeshFilter> ().mesh.bounds.center*0.0075f);
 			// Both cranes get the offset, since either may be the one carrying.

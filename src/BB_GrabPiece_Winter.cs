@@ -15,10 +15,10 @@ public class BB_GrabPiece_Winter : MonoBehaviour
 			Debug.Log ("Finally I grab " + other);
 			// Mesh bounds are in mesh space, hence the 0.0075 scale on both the shift and the
 			// offset.
-			var S = MM.SinglePiece.GetComponent<MeshFilter> ().mesh.bounds;
+			var bounds = MM.SinglePiece.GetComponent<MeshFilter> ().mesh.bounds;
 			MM.SinglePiece.transform.position = transform.position;
 			// E.g. centre (1,2,0) shifts by (-0.0075,-0.03,0) along local axes.
-			MM.SinglePiece.transform.Translate ((-S.center-Vector3.up*S.center.y)*0.0075f, Space.Self);  //0.0075 - временная мера (том е для  масштабирования размеров)
+			MM.SinglePiece.transform.Translate ((-bounds.center-Vector3.up*bounds.center.y)*0.0075f, Space.Self);  //0.0075 - временная мера (том е для  масштабирования размеров)
 			MM.SinglePiece.transform.SetParent (transform);
 			Debug.Log ("Meshbond:" + MM.SinglePiece.GetComponent<MeshFilter> ().mesh.bounds.center*0.0075f);
 			GrabSomething = true;

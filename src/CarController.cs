@@ -80,43 +80,43 @@ public class CarController : MonoBehaviour {
  
           // Only the XZ heading counts, so height differences between the car and the waypoint do
           // not change the angle.
-          Vector2 h11 = new Vector2(transform.forward.x,transform.forward.z);  h11 = h11.normalized/h11.normalized.magnitude;
-          Vector2 h21 = new Vector2(ff.transform.forward.normalized.x, ff.transform.forward.normalized.z);  h21 = h21.normalized/h21.normalized.magnitude;
+          Vector2 heading = new Vector2(transform.forward.x,transform.forward.z);  heading = heading.normalized/heading.normalized.magnitude;
+          Vector2 toTarget = new Vector2(ff.transform.forward.normalized.x, ff.transform.forward.normalized.z);  toTarget = toTarget.normalized/toTarget.normalized.magnitude;
 
           // Unsigned angle in degrees, from 0 to 180, between the car's heading and the direction
           // to the waypoint.
-          float a1 = Mathf.Acos(h11.x * h21.x + h11.y*h21.y)*Mathf.Rad2Deg;
+          float angle = Mathf.Acos(heading.x * toTarget.x + heading.y*toTarget.y)*Mathf.Rad2Deg;
           // Yawing 5 degrees and back tells which side the target is on. If the turned heading is
-          // further away (a2 > a1), steer negative. The rotation is undone before CarMove runs.
+          // further away (turnedAngle > angle), steer negative. The rotation is undone before
+          // CarMove runs.
           transform.Rotate(new Vector3(0,5,0));
-          h11 = new Vector2(transform.forward.x,transform.forward.z);   h11 = h11.normalized/h11.normalized.magnitude;
+          heading = new Vector2(transform.forward.x,transform.forward.z);   heading = heading.normalized/heading.normalized.magnitude;
           transform.Rotate(new Vector3(0,-5,0));
 
-          float a2 = Mathf.Acos(h11.x * h21.x + h11.y*h21.y)*Mathf.Rad2Deg;
+          float turnedAngle = Mathf.Acos(heading.x * toTarget.x + heading.y*toTarget.y)*Mathf.Rad2Deg;
 
           // Steering grows with the angle and reaches full lock at 45 degrees, so 18 degrees gives
-          // 0.4. Throttle is 0.7, or 0.5 above about 43 degrees. If a2 equals a1, k stays 0.
-          float k = 0;
-          float v_k=0.2f;
-          if(a2>a1)
+          // 0.4. Throttle is 0.7, or 0.5 above about 43 degrees. If both angles are equal, steer
+          // stays 0.
+          float extraAccel=0.2f;
+          if(turnedAngle>angle)
           {
-            k = -Mathf.Clamp(a1 / 45,0,1);
-            if(k < -0.95f){
-               v_k = 0.0f;
+            steer = -Mathf.Clamp(angle / 45,0,1);
+            if(steer < -0.95f){
+               extraAccel = 0.0f;
             }
             
           } else
-            if(a2<a1)
+            if(turnedAngle<angle)
             {
-               k  = Mathf.Clamp(a1 / 45,0,1);
-               if(k > 0.95f){
-                  v_k = 0.0f;
+               steer  = Mathf.Clamp(angle / 45,0,1);
+               if(steer > 0.95f){
+                  extraAccel = 0.0f;
                }
             }
 
             Debug.DrawLine(ff.transform.position, ff.transform.position + ff.transform.forward * 5);
-             steer = k;
-             accel = 0.5f+v_k;
+             accel = 0.5f+extraAccel;
          }
          else
          {

@@ -180,30 +180,30 @@ public class MenuManager : MonoBehaviour {
         int n = playerInfo.LevelsCount[playerInfo.Location];
         int maxRows = (n - 1) / maxColumns + 1;
 
-        int[] c = new int[maxRows];
+        int[] rowLengths = new int[maxRows];
         for (int j = 0; j < maxRows; j++)
         {
             if (j != maxRows - 1)
             {
-                c[j] = maxColumns;
+                rowLengths[j] = maxColumns;
             }
             else
             {
-                c[j] = n - (maxColumns * j);
+                rowLengths[j] = n - (maxColumns * j);
             }
         }
 
         for (int i = 0; i < n; i++)
         {
-            int num = i / maxColumns;
-            int num_2 = i % maxColumns;
+            int row = i / maxColumns;
+            int column = i % maxColumns;
             RectTransform rt = lvlButtons[i].GetComponent<RectTransform>();
             if (rt != null)
             {
                 // Centres each row and the block. A row of 2 sits at -60 and 60. Three rows sit at
                 // y 180, 20 and -140.
-                float cellX = buttonsX+buttonsDistanceX*(num_2 - c[num]/2.0f);
-                float cellY = buttonsY - buttonsDistanceY * (num - maxRows / 2.0f);
+                float cellX = buttonsX+buttonsDistanceX*(column - rowLengths[row]/2.0f);
+                float cellY = buttonsY - buttonsDistanceY * (row - maxRows / 2.0f);
                 rt.anchoredPosition = new Vector2(cellX, cellY);
             }
         }

@@ -3,23 +3,23 @@ using UnityEngine;
 public class ShowHide : MonoBehaviour {
 
 	public GameObject [] menu;
-	bool b;
+	bool anyMenuOpen;
 	public GameObject btn1, btn2;
 	int i;
 
 	void Update () {
 
 		// Reset each frame so the buttons hide as soon as every menu closes.
-		b = false;
+		anyMenuOpen = false;
 
 		foreach(GameObject g in menu)
 		{if(g.activeSelf)
-			b = true;
+			anyMenuOpen = true;
 				}
 		
 
 		// Only toggle when state differs, avoiding redundant SetActive calls.
-		if (b) {
+		if (anyMenuOpen) {
 						if (!btn1.activeSelf) {
 								btn1.SetActive (true);
 						}
