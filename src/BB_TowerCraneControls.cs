@@ -56,9 +56,9 @@ public class BB_TowerCraneControls : MonoBehaviour
             Hook.transform.Translate(Vector3.up * VertHook * Time.deltaTime * 10, Space.World);
         }
 
-        RaycastHit[] hits2;
+        RaycastHit[] hitsUp;
         // Cast upward from just below the hook (Offset) to find layer 13 objects under it.
-        hits2 = Physics.RaycastAll(Hook.transform.position - Vector3.up * Offset, Vector3.up, 100);
+        hitsUp = Physics.RaycastAll(Hook.transform.position - Vector3.up * Offset, Vector3.up, 100);
 
         RaycastHit[] hitsPlacedPiece;
         hitsPlacedPiece = Physics.RaycastAll(transform.position, Vector3.down, 100);
@@ -75,11 +75,11 @@ public class BB_TowerCraneControls : MonoBehaviour
             }
         }
 
-        for (int i = 0; i < hits2.Length; i++)
+        for (int i = 0; i < hitsUp.Length; i++)
         {
             // Away from the slot, a layer-13 hit pushes the hook up by 10 per second. This stops
             // it sinking into obstacles, and matches the lowering speed.
-            if (hits2[i].collider.gameObject.layer == 13 && !PlacedPiece)
+            if (hitsUp[i].collider.gameObject.layer == 13 && !PlacedPiece)
             {
                 Hook.transform.Translate(Vector3.up * 10 * Time.deltaTime, Space.World);
             }

@@ -26,7 +26,7 @@ public class GBNHZshowReward : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {		
-		HZIncentivizedAd.AdDisplayListener listener2 = delegate(string adState, string adTag) {
+		HZIncentivizedAd.AdDisplayListener listener = delegate(string adState, string adTag) {
 			if(adState.Equals("show")){
 				PauseOn();
 			}
@@ -64,7 +64,7 @@ public class GBNHZshowReward : MonoBehaviour {
 				
 			}
 		};
-		HZIncentivizedAd.SetDisplayListener (listener2);
+		HZIncentivizedAd.SetDisplayListener (listener);
 
 
 	}

@@ -101,9 +101,9 @@ public class GoodsController : MonoBehaviour
         goods.Add(container);
     }
 
-    public void RemGoods(DropPlace dropPlace, Container log)
+    public void RemGoods(DropPlace dropPlace, Container container)
     {
-        goods.Remove(log);
+        goods.Remove(container);
         SwitchMarkers(dropPlace);
     }
 

@@ -73,7 +73,6 @@ public class LevelGenerator : MonoBehaviour {
     public float yRot;
     public bool finish;
     public bool Pass;
-    Transform Temp;
     Vector3 pos;
     Quaternion rot;
     Vector3 scale;

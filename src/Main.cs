@@ -180,11 +180,11 @@ public class Main : MonoBehaviour {
 		// arms rotation. holder_slider
 		if (Mathf.Abs(holder_slider.value) > 0.01f) {
 			// Уменьшаем длину левой руки...
-			float newLeftArmLeftShift = arm1.localRotation.eulerAngles.y - holder_slider.value / armsAntiSensivity;
+			float newArm1Rotation = arm1.localRotation.eulerAngles.y - holder_slider.value / armsAntiSensivity;
 			// ...но только до минимума
-			newLeftArmLeftShift=Mathf.Clamp(newLeftArmLeftShift,minArm1Rotation,maxArm1Rotation);
+			newArm1Rotation=Mathf.Clamp(newArm1Rotation,minArm1Rotation,maxArm1Rotation);
 			// Вращаем руку относительно опорой оси Y
-			arm1.localRotation = Quaternion.Euler(arm1StartRotation.x, newLeftArmLeftShift, arm1StartRotation.z);
+			arm1.localRotation = Quaternion.Euler(arm1StartRotation.x, newArm1Rotation, arm1StartRotation.z);
 		}
     }
 

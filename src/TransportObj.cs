@@ -65,8 +65,8 @@ public class TransportObj : MonoBehaviour
             // Penalty is speed*700 + 600*diff, truncated to int. Example: speed 3, diff 1 gives
             // 2100 + 600 = 2700. Crush blocks further penalties until it is cleared.
             GameManager.Instance.playerInfo.Score -= (int)(force *700 + 600 * GameManager.Instance.playerInfo.diff);
-            GameObject ss = Instantiate(ScoreText, this.gameObject.transform.position,this.gameObject.transform.rotation) as GameObject;
-            ss.GetComponent<TextMesh>().text = "-" + (int)(force * 700 + 600 * GameManager.Instance.playerInfo.diff);
+            GameObject penaltyText = Instantiate(ScoreText, this.gameObject.transform.position,this.gameObject.transform.rotation) as GameObject;
+            penaltyText.GetComponent<TextMesh>().text = "-" + (int)(force * 700 + 600 * GameManager.Instance.playerInfo.diff);
             Crush = true;
             StartCoroutine(Lose());
         }
